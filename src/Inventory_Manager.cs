@@ -688,6 +688,12 @@ public class Inventory_Manager : MonoBehaviour
             tickCounter = 0f;
         }
 
+        // checkCoroutine takes a frame per item, so a new pass starts as the last one ends.
+        if (++checkAvailblityCounter >= INVENTORY_ITMES.Length) {
+            checkAvailblityCounter = 0;
+            StartCoroutine ("checkCoroutine");
+        }
+
         // Only one level is gained per frame, so a large gain levels up over successive frames.
         if (levelCoinCount > nextLevelCoinTarget) {
             UpgradeLevel ();
@@ -848,7 +854,7 @@ public class Inventory_Manager : MonoBehaviour
         // A difference of half an hour or more into the past, as when the device clock is set
         // back, takes the matching bonus value from the coins, not below zero.
         if (secondDiff <= -1800) {
-            offline_Bonus.amount = totalRate * System.Math.Min (secondDiff, 518400) * offlineFactor;
+            offline_Bonus.amount = totalRate * System.Math.Min (-secondDiff, 518400) * offlineFactor;
             coinCount -= offline_Bonus.amount;
             if (coinCount <= 0) {
                 coinCount = 0;
