@@ -134,7 +134,7 @@ public class GameScene
 		placement.Landscape_Position = new Vector3 (300, 0, 0);
 		placement.Landscape_Rotation = new Vector3 (0, 0, 90);
 		Sprite ("Popup").AddComponent<AutoDestruct> ().DestroyTime = 2f;
-		UI_Button_Scale scaleButton = Add<UI_Button_Scale> ("ScaleButton");
+		UI_Button_Scale scaleButton = Sprite ("ScaleButton").AddComponent<UI_Button_Scale> ();
 		scaleButton.ts = scaleButton.gameObject.AddComponent<TweenScale> ();
 		scaleButton.ts.to = new Vector3 (1.2f, 1.2f, 1.2f);
 		scaleButton.ts.enabled = false;

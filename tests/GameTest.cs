@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable
 		ScenePlayer.Unload ();
 		Application.persistentDataPath = dir;
 		string served = Path.Combine (dir, "served.txt");
-		File.WriteAllText (served, File.ReadAllText ("Settings.txt") + extraSettings);
+		File.WriteAllText (served, File.ReadAllText (Path.Combine (AppContext.BaseDirectory, "Settings.txt")) + extraSettings);
 		Custom_ID.SettingPath_Android = url ?? new Uri (served).AbsoluteUri;
 		GameData.MusicSetting = GameData.SoundSetting = GameData.GraphicsSetting = 1;
 		Custom_Heyzap.isRewardADShowing = false;
