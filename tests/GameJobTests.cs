@@ -67,9 +67,7 @@ public class GameJobTests : GameTest
 	[Fact]
 	public void OwnedItemsEarnEverySecondAndRain ()
 	{
-		Start ();
-		Inventory_Manager.coinCount = 15;
-		Click ("item1");
+		StartWithOneItem ();
 		ScenePlayer.Play (2f);
 
 		Assert.InRange (Inventory_Manager.coinCount, 0.95, 1.05);
@@ -91,9 +89,7 @@ public class GameJobTests : GameTest
 	[Fact]
 	public void OfflineBonusCountsUpAndIsCollected ()
 	{
-		Start ();
-		Inventory_Manager.coinCount = 15;
-		Click ("item1");
+		StartWithOneItem ();
 		SetTimeAgo ("sysString", 1000);
 		Restart ();
 		ScenePlayer.Play (0.5f);

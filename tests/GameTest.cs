@@ -35,6 +35,22 @@ public abstract class GameTest : IDisposable
 		Start ();
 	}
 
+	// A start with item1 bought, earning 0.5 coins a second.
+	protected void StartWithOneItem ()
+	{
+		Start ();
+		Inventory_Manager.coinCount = 15;
+		Click ("item1");
+	}
+
+	// The app goes to the background and comes back as if it had been away that long.
+	protected static void AwayFor (double seconds)
+	{
+		ScenePlayer.Pause (true);
+		SetTimeAgo ("sysString", seconds);
+		ScenePlayer.Pause (false);
+	}
+
 	protected static void Tap ()
 	{
 		Obj ("TapArea").SendMessage ("OnPress", true);

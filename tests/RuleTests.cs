@@ -69,17 +69,11 @@ public class RuleTests : GameTest
 	[Fact]
 	public void OfflineBonusIsCappedAtSixDaysAndNeedsTenCoins ()
 	{
-		Start ();
-		Inventory_Manager.coinCount = 15;
-		Click ("item1");
-		ScenePlayer.Pause (true);
-		SetTimeAgo ("sysString", 100);
-		ScenePlayer.Pause (false);
+		StartWithOneItem ();
+		AwayFor (100);
 		Assert.False (Obj ("OfflineWindow").activeSelf);
 
-		ScenePlayer.Pause (true);
-		SetTimeAgo ("sysString", 10 * 86400);
-		ScenePlayer.Pause (false);
+		AwayFor (10 * 86400);
 		Assert.True (Obj ("OfflineWindow").activeSelf);
 		Assert.Equal (0.5 * 518400 * 0.05, scene.inventory.offline_Bonus.amount, 3);
 	}
@@ -89,13 +83,9 @@ public class RuleTests : GameTest
 	[InlineData (50, 0)]
 	public void ClockSetBackTakesCoinsButNotBelowZero (double coins, double left)
 	{
-		Start ();
-		Inventory_Manager.coinCount = 15;
-		Click ("item1");
+		StartWithOneItem ();
 		Inventory_Manager.coinCount = coins;
-		ScenePlayer.Pause (true);
-		SetTimeAgo ("sysString", -3600);
-		ScenePlayer.Pause (false);
+		AwayFor (-3600);
 
 		// 5% of 0.5 coins a second for the hour the clock went back.
 		Assert.Equal (left, Inventory_Manager.coinCount, 1);
@@ -105,12 +95,8 @@ public class RuleTests : GameTest
 	[Fact]
 	public void DoubledOfflineBonusOrLoadingIndicatorWithoutVideo ()
 	{
-		Start ();
-		Inventory_Manager.coinCount = 15;
-		Click ("item1");
-		ScenePlayer.Pause (true);
-		SetTimeAgo ("sysString", 1000);
-		ScenePlayer.Pause (false);
+		StartWithOneItem ();
+		AwayFor (1000);
 		ScenePlayer.Play (1.5f);
 
 		Custom_Heyzap.instance.isVideoReady = false;
