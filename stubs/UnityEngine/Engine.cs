@@ -28,10 +28,16 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate;
 		static string dataPath = Path.GetFullPath ("SaveData");
+		static string created;
 
+		// Created at the first use of each path, not on every read: PlayerPrefs reads it on each
+		// get and set.
 		public static string persistentDataPath {
 			get {
-				Directory.CreateDirectory (dataPath);
+				if (created != dataPath) {
+					Directory.CreateDirectory (dataPath);
+					created = dataPath;
+				}
 				return dataPath;
 			}
 			set { dataPath = Path.GetFullPath (value); }
