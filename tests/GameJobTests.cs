@@ -90,8 +90,7 @@ public class GameJobTests : GameTest
 	public void OfflineBonusCountsUpAndIsCollected ()
 	{
 		StartWithOneItem ();
-		SetTimeAgo ("sysString", 1000);
-		Restart ();
+		Restart ("sysString", 1000);
 		ScenePlayer.Play (0.5f);
 
 		// 5% of 0.5 coins a second for 1000 seconds.
@@ -101,6 +100,10 @@ public class GameJobTests : GameTest
 		double coins = Inventory_Manager.coinCount;
 		Click ("collect");
 		Assert.Equal (coins + scene.inventory.offline_Bonus.amount, Inventory_Manager.coinCount);
+		Assert.False (Obj ("OfflineWindow").activeSelf);
+
+		ScenePlayer.Play (1f);
+		Restart ();
 		Assert.False (Obj ("OfflineWindow").activeSelf);
 	}
 

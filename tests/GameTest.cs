@@ -29,9 +29,14 @@ public abstract class GameTest : IDisposable
 		ScenePlayer.Play (1f);
 	}
 
-	protected void Restart ()
+	// Quits and starts again; a time key given is set that long ago between the two.
+	protected void Restart (string timeKey = null, double secondsAgo = 0)
 	{
 		ScenePlayer.Quit ();
+		if (timeKey != null) {
+			SetTimeAgo (timeKey, secondsAgo);
+			PlayerPrefs.Save ();
+		}
 		Start ();
 	}
 

@@ -126,13 +126,11 @@ public class RuleTests : GameTest
 		Assert.InRange (Inventory_Manager.tapRevenueTimer, 120, 121);
 		Assert.Equal (2, Inventory_Manager.current_tap_Booster);
 
-		SetTimeAgo ("sysString_booster", 30);
-		Restart ();
+		Restart ("sysString_booster", 30);
 		Assert.InRange (Inventory_Manager.tapRevenueTimer, 89, 91);
 		Assert.Equal (-1, Inventory_Manager.doubleRevenueTimer);
 
-		SetTimeAgo ("sysString_booster", 100);
-		Restart ();
+		Restart ("sysString_booster", 100);
 		Assert.Equal (-1, Inventory_Manager.tapRevenueTimer);
 		Assert.Equal ("60s", Text ("tap_revenue_lbl"));
 	}

@@ -75,8 +75,10 @@ namespace UnityEngine
 			}
 		}
 
+		// As on a phone, the app goes to the background before it ends, then PlayerPrefs are written.
 		public static void Quit ()
 		{
+			Pause (true);
 			PlayerPrefs.Save ();
 		}
 
