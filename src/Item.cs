@@ -12,12 +12,14 @@ public class Item : MonoBehaviour
 	public UILabel lbl_price;
 	public GameObject lockSpr;
 	public int currentLevel;
-	public double currentRate;
+
+	public double currentRate {
+		get { return baseRate * currentLevel; }
+	}
 
 	void Awake ()
 	{
 		currentLevel = EncryptedPlayerPrefs.GetInt (name, 0);
-		currentRate = baseRate * currentLevel;
 	}
 
 	double NextPrice ()
@@ -39,7 +41,6 @@ public class Item : MonoBehaviour
 	public void ClearProgress ()
 	{
 		currentLevel = 0;
-		currentRate = 0;
 	}
 
 	// NGUI sends OnClick to the button this item sits on.
@@ -51,7 +52,6 @@ public class Item : MonoBehaviour
 		}
 		Inventory_Manager.coinCount -= price;
 		currentLevel++;
-		currentRate = baseRate * currentLevel;
 		EncryptedPlayerPrefs.SetInt (name, currentLevel);
 
 		Inventory_Manager.instance.GetTotalRate ();
