@@ -250,7 +250,7 @@ public class GameData : MonoBehaviour
 		File.WriteAllBytes (path, www.bytes);
 		
 		
-		StreamReader reader = new StreamReader (path);			
+		using StreamReader reader = new StreamReader (path);			
 		// Numeric values go through int.Parse, which throws on a non-integer value. A name on the
 		// last line makes ReadLine return null, which also throws. Either case ends the coroutine
 		// before anything is saved.

@@ -849,7 +849,8 @@ public class Inventory_Manager : MonoBehaviour
             Save_Current_Booster_Time ();
         }
         secondDiff = Get_Second_Difference ();
-        booster_secondDiff = Get_Second_Difference_Booster ();
+        // A clock set back gives the boosters no time back.
+        booster_secondDiff = System.Math.Max (Get_Second_Difference_Booster (), 0);
 
         // A difference of half an hour or more into the past, as when the device clock is set
         // back, takes the matching bonus value from the coins, not below zero.

@@ -130,6 +130,10 @@ public class RuleTests : GameTest
 		Assert.InRange (Inventory_Manager.tapRevenueTimer, 89, 91);
 		Assert.Equal (-1, Inventory_Manager.doubleRevenueTimer);
 
+		// A clock set back an hour gives the booster no time back.
+		Restart ("sysString_booster", -3600);
+		Assert.InRange (Inventory_Manager.tapRevenueTimer, 88, 91);
+
 		Restart ("sysString_booster", 100);
 		Assert.Equal (-1, Inventory_Manager.tapRevenueTimer);
 		Assert.Equal ("60s", Text ("tap_revenue_lbl"));
