@@ -125,7 +125,7 @@ public class Inventory_Manager : MonoBehaviour
     private float tickCounter = 0f;
 
 
-    private double tempAmout;
+    private double tempAmount;
     private double offsetAmount;
     private bool isAmountTween = false;
     private bool isDoubleAmountTween = false;
@@ -146,13 +146,13 @@ public class Inventory_Manager : MonoBehaviour
 
     public GameObject touchObject;
 
-    public static int totalUnlcoked;
+    public static int totalUnlocked;
 
 
 
     private bool isDataSet = false;
     private bool isBannerShown = false;
-    private int checkAvailblityCounter = 0;
+    private int checkAvailabilityCounter = 0;
     public bool isTestMode = false;
 
     /// <summary>
@@ -311,10 +311,10 @@ public class Inventory_Manager : MonoBehaviour
 
     public void Calculate_TotalUnlocked ()
     {
-        totalUnlcoked = 0;
+        totalUnlocked = 0;
         for (int i = 0; i < INVENTORY_ITMES.Length; i++) {
             if (INVENTORY_ITMES [i].currentLevel > 0) {
-                totalUnlcoked++;
+                totalUnlocked++;
             }
         }
     }
@@ -620,8 +620,8 @@ public class Inventory_Manager : MonoBehaviour
         speedCalculateTimer += UnityEngine.Time.deltaTime;
         
         // Owned items rain coins every 1.5 seconds, at most 10 at a time.
-        if (totalUnlcoked > 0 && autoTimer >= 1.5f) {
-            Blocko_Normal_Move (true, Mathf.Min (totalUnlcoked, 10));
+        if (totalUnlocked > 0 && autoTimer >= 1.5f) {
+            Blocko_Normal_Move (true, Mathf.Min (totalUnlocked, 10));
             autoTimer = 0f;
         }
         
@@ -655,26 +655,26 @@ public class Inventory_Manager : MonoBehaviour
         if (isAmountTween) {
             // Moves one sixtieth of the amount per 0.02 s, so the count reaches the total in about
             // 1.2 seconds whatever the frame rate.
-            tempAmout += offsetAmount * ((float)UnityEngine.Time.deltaTime / 0.02f);
-            if (tempAmout >= offline_Bonus.amount) {
-                tempAmout = offline_Bonus.amount;
+            tempAmount += offsetAmount * ((float)UnityEngine.Time.deltaTime / 0.02f);
+            if (tempAmount >= offline_Bonus.amount) {
+                tempAmount = offline_Bonus.amount;
                 NGUITools.SetActiveSelf (offline_Bonus.collectBtn, true);
                 NGUITools.SetActiveSelf (offline_Bonus.earnParent_Btn, true);
                 isAmountTween = false;
             }
-            offline_Bonus.lbl_amount.text = RDGlobal.FormatNumber_Bonus (tempAmout);
+            offline_Bonus.lbl_amount.text = RDGlobal.FormatNumber_Bonus (tempAmount);
         }
         
         if (isDoubleAmountTween) {
-            tempAmout += offsetAmount * ((float)UnityEngine.Time.deltaTime / 0.02F);
-            if (tempAmout >= offline_Bonus.amount) {
-                tempAmout = offline_Bonus.amount;
+            tempAmount += offsetAmount * ((float)UnityEngine.Time.deltaTime / 0.02F);
+            if (tempAmount >= offline_Bonus.amount) {
+                tempAmount = offline_Bonus.amount;
                 isDoubleAmountTween = false;
             
                 Invoke ("OFFLINEBONUS_collect_Click", 0.3f);
                 
             }
-            offline_Bonus.lbl_amount.text = RDGlobal.FormatNumber_Bonus (tempAmout);
+            offline_Bonus.lbl_amount.text = RDGlobal.FormatNumber_Bonus (tempAmount);
         }
         
         // Timers and tweens above run before startup has finished; income and level-ups wait for
@@ -689,8 +689,8 @@ public class Inventory_Manager : MonoBehaviour
         }
 
         // checkCoroutine takes a frame per item, so a new pass starts as the last one ends.
-        if (++checkAvailblityCounter >= INVENTORY_ITMES.Length) {
-            checkAvailblityCounter = 0;
+        if (++checkAvailabilityCounter >= INVENTORY_ITMES.Length) {
+            checkAvailabilityCounter = 0;
             StartCoroutine ("checkCoroutine");
         }
 
@@ -754,12 +754,12 @@ public class Inventory_Manager : MonoBehaviour
     {
         double diffSecond;
         DateTime currentDate = DateTime.Now;
-        DateTime oldData;
+        DateTime oldDate;
         // With no stored value the current time is used, giving a difference of zero; the new time
         // is saved at once so each call measures since the last call.
         long temp = Convert.ToInt64 (UnityEngine.PlayerPrefs.GetString ("sysString_booster", DateTime.Now.ToBinary ().ToString ()));
-        oldData = DateTime.FromBinary (temp);
-        diffSecond = currentDate.Subtract (oldData).TotalSeconds;
+        oldDate = DateTime.FromBinary (temp);
+        diffSecond = currentDate.Subtract (oldDate).TotalSeconds;
         Save_Current_Booster_Time ();
         return diffSecond;
     }
@@ -768,12 +768,12 @@ public class Inventory_Manager : MonoBehaviour
     {
         double diffSecond;
         DateTime currentDate = DateTime.Now;
-        DateTime oldData;
+        DateTime oldDate;
         // Unlike the booster version this does not save the time; OnAppExit does so only when
         // bonusStatus is 0.
         long temp = Convert.ToInt64 (UnityEngine.PlayerPrefs.GetString ("sysString", DateTime.Now.ToBinary ().ToString ()));
-        oldData = DateTime.FromBinary (temp);
-        diffSecond = currentDate.Subtract (oldData).TotalSeconds;
+        oldDate = DateTime.FromBinary (temp);
+        diffSecond = currentDate.Subtract (oldDate).TotalSeconds;
         return diffSecond;
     }
     
@@ -794,7 +794,7 @@ public class Inventory_Manager : MonoBehaviour
         
         // The window counts up from zero in sixty steps.
         offsetAmount = offline_Bonus.amount / 60;
-        tempAmout = 0;
+        tempAmount = 0;
         isAmountTween = true;
 
     }

@@ -22,7 +22,7 @@ public class QuadVertex : MonoBehaviour {
     private Color toColor;
     private bool isTweenColor = false;
     private float timer_TweenColor = 0.0f;
-    private float TweenColorDuratoin = 1.0f;
+    private float TweenColorDuration = 1.0f;
 
     void Awake() {
         msh = GetComponent<MeshFilter>().mesh;
@@ -56,7 +56,7 @@ public class QuadVertex : MonoBehaviour {
         fromColor = p_fromColor;
         toColor = p_toColor;
         timer_TweenColor = 0;
-        TweenColorDuratoin = duration;
+        TweenColorDuration = duration;
         isTweenColor = true;
     }
     public void TweenAlpha(float fromAlpha, float toAlpha, float duration)
@@ -65,7 +65,7 @@ public class QuadVertex : MonoBehaviour {
         fromColor = new Color(currentColor.r, currentColor.g, currentColor.b, fromAlpha);
         toColor = new Color(currentColor.r, currentColor.g, currentColor.b, toAlpha);
         timer_TweenColor = 0;
-        TweenColorDuratoin = duration;
+        TweenColorDuration = duration;
         isTweenColor = true;
     }
     public void TweenColorFinished()
@@ -88,7 +88,7 @@ public class QuadVertex : MonoBehaviour {
         {
             // Holds the progress from 0 to 1, not the elapsed seconds. For example, a duration of
             // 2 and a frame time of 0.5 add 0.25 to the progress each frame.
-            timer_TweenColor += Time.deltaTime / TweenColorDuratoin;
+            timer_TweenColor += Time.deltaTime / TweenColorDuration;
             currentColor = Color.Lerp(fromColor,toColor,timer_TweenColor);
             UpdateColor();
             // Color.Lerp clamps its factor, so overshooting 1 is harmless. The finish step then

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RoundPath : MonoBehaviour
 {
-    Transform localtrasnferm;
+    Transform localTransform;
     public Vector3 center = new Vector3(0, 1, 0);
     float angle = 0;
     public float radiusA = 5;
@@ -11,7 +11,7 @@ public class RoundPath : MonoBehaviour
 
     void Start()
     {
-        localtrasnferm = transform;
+        localTransform = transform;
     }
 
     void Update()
@@ -25,6 +25,6 @@ public class RoundPath : MonoBehaviour
 
         // Sets local position, so the ellipse is relative to the parent; radiusA spans x, radiusB
         // spans y.
-        localtrasnferm.localPosition = center + new Vector3(x, y, 0);
+        localTransform.localPosition = center + new Vector3(x, y, 0);
     }
 }

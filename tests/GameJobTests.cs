@@ -50,7 +50,7 @@ public class GameJobTests : GameTest
 		Click ("item1");
 		Assert.Equal (1, scene.items [0].currentLevel);
 		Assert.Equal (0.5, Inventory_Manager.totalRate);
-		Assert.Equal (1, Inventory_Manager.totalUnlcoked);
+		Assert.Equal (1, Inventory_Manager.totalUnlocked);
 		Assert.Equal (5, Inventory_Manager.coinCount);
 		Assert.Equal ("Lv 1", Text ("item1_level"));
 		Assert.Equal ("17.3", Text ("item1_price"));
