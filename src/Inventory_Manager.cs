@@ -395,7 +395,7 @@ public class Inventory_Manager : MonoBehaviour
         NGUITools.SetActiveSelf (handGesture, false);
         
         // A tap is worth 1 plus 5% of the per-second rate: at 200/sec a tap gives 11.
-        double tempCash = ((totalRate * 0.05f) + 1) * 1;
+        double tempCash = (totalRate * 0.05f) + 1;
         
         if (!isDirect) {
             if (isTapRevenue) {
@@ -428,7 +428,7 @@ public class Inventory_Manager : MonoBehaviour
     /// </summary>
     public void Blocko_Level_Finish ()
     {
-        double tempCash = ((totalRate) + 1) * 4;
+        double tempCash = (totalRate + 1) * 4;
         
         coinCount += tempCash;
         levelCoinCount += tempCash;
@@ -644,7 +644,7 @@ public class Inventory_Manager : MonoBehaviour
             
             booster.double_revenue_lbl.text = answer;
 
-			booster.double_timerSpr.fillAmount = doubleRevenueTimer / ((3600) * current_double_Booster);
+			booster.double_timerSpr.fillAmount = doubleRevenueTimer / (3600 * current_double_Booster);
             if (doubleRevenueTimer <= 0) {
                 Booster_double_multiplier__over ();
                 isDoubleRevenue = false;
@@ -655,7 +655,7 @@ public class Inventory_Manager : MonoBehaviour
         if (isAmountTween) {
             // Moves one sixtieth of the amount per 0.02 s, so the count reaches the total in about
             // 1.2 seconds whatever the frame rate.
-            tempAmount += offsetAmount * ((float)UnityEngine.Time.deltaTime / 0.02f);
+            tempAmount += offsetAmount * (UnityEngine.Time.deltaTime / 0.02f);
             if (tempAmount >= offline_Bonus.amount) {
                 tempAmount = offline_Bonus.amount;
                 NGUITools.SetActiveSelf (offline_Bonus.collectBtn, true);
@@ -666,7 +666,7 @@ public class Inventory_Manager : MonoBehaviour
         }
         
         if (isDoubleAmountTween) {
-            tempAmount += offsetAmount * ((float)UnityEngine.Time.deltaTime / 0.02F);
+            tempAmount += offsetAmount * (UnityEngine.Time.deltaTime / 0.02f);
             if (tempAmount >= offline_Bonus.amount) {
                 tempAmount = offline_Bonus.amount;
                 isDoubleAmountTween = false;

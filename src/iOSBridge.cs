@@ -14,9 +14,8 @@ public class iOSBridge : MonoBehaviour
     /// </summary>
     public static string GetLanguage()
     {
-        string language = string.Empty;
         // Always returns an empty string; callers must handle an empty language.
-        return language;
+        return string.Empty;
     }
 
     /// <summary>
@@ -24,8 +23,7 @@ public class iOSBridge : MonoBehaviour
     /// </summary>
     public static bool CheckBundle(string bundleID)
     {
-        bool re = false;
         // Always reports the app as not installed, whatever bundle ID is passed.
-        return re;
+        return false;
     }
 }
