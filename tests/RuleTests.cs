@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: settings parse, saving, quality bands, offline and booster time,
+/// The rules the game rests on: settings parse, saving, quality bands, offline and booster time,
 /// levels, taps and number formats.
 /// </summary>
 public class RuleTests : GameTest

@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, played through the example's scene as a player would.
+/// One test for each thing the game does, played through the example's scene as a player would.
 /// </summary>
-public class GameJobTests : GameTest
+public class GamePlayTests : GameTest
 {
 	[Fact]
 	public void StartUpDownloadsSavesAndAppliesTheSettings ()
