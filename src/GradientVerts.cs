@@ -85,7 +85,6 @@ public class GradientVerts : MonoBehaviour {
 		top.downRight = top.uppearLeft;
 		top.downLeft = top.uppearLeft;
 		top.uppearRight =  top.uppearLeft;
-		top.uppearLeft =  top.uppearLeft;
 		
 		bottom.uppearRight = top.uppearLeft;
 		bottom.downLeft = top.uppearLeft;
